@@ -306,7 +306,7 @@ namespace vendorOrdersUI
 					SpaceTime.DataModel.VendorOrders.ResourceItem resourceItem = vendorsManager.GetResourceItem(oldOrder.ItemId);
 					String itemName = "service";
 					if(resourceItem != null) itemName = resourceItem.Name;
-					VendorChange theChange = new VendorChange(ChangeType.modify, vendorName, adapter.GetNodeById(oldOrder.RoomId).GetDisplayName(), itemName, (oldOrder.Count - newOrder.Count), newOrder.Cost, orderChange.Utility, startTimeDT.Month + "/" + startTimeDT.Day + "/" + startTimeDT.Year, startTimeDT.Hour + ":" + addZeroToMinutes(startTimeDT.Minute.ToString()), oldOrder.Duration, nodeName, newOrder.URL);
+					VendorChange theChange = new VendorChange(ChangeType.modify, vendorName, adapter.GetNodeById(oldOrder.RoomId).GetDisplayName(), itemName, (newOrder.Count - oldOrder.Count), newOrder.Cost, orderChange.Utility, startTimeDT.Month + "/" + startTimeDT.Day + "/" + startTimeDT.Year, startTimeDT.Hour + ":" + addZeroToMinutes(startTimeDT.Minute.ToString()), oldOrder.Duration, nodeName, newOrder.URL);
 					theVendorChanges.Add(theChange);
 				}
 				catch
