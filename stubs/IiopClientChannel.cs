@@ -27,7 +27,8 @@ namespace Ch.Elca.Iiop
 		{
 			objectURI = null;
 			if(url == null || !url.StartsWith("iiop://")) return null;
-			return new UriSink(toTcp(url), this.tcp.CreateMessageSink(toTcp(url), null, out objectURI));
+			string tcpUrl = toTcp(url);
+			return new UriSink(tcpUrl, this.tcp.CreateMessageSink(tcpUrl, null, out objectURI));
 		}
 
 		private static string toTcp(string url)
