@@ -91,11 +91,6 @@ namespace SpaceTime.DataModel.VendorOrders
 	}
 
 	[Serializable]
-	public class OrderImpl : Order
-	{
-	}
-
-	[Serializable]
 	public class OrderChange
 	{
 		[XmlAttribute] public double Utility;

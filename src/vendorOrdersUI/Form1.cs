@@ -273,7 +273,6 @@ namespace vendorOrdersUI
 			for(int i = 0; i < ordersManager.CancellationsCount(); i++)
 			{
 				SpaceTime.DataModel.VendorOrders.OrderChange orderChange = ordersManager.CancellationAt(i);
-				SpaceTime.DataModel.VendorOrders.OrderImpl effect = new SpaceTime.DataModel.VendorOrders.OrderImpl();
 				SpaceTime.DataModel.VendorOrders.Order order = orderChange.GetOldOrder();
 				if(order == null) continue;
 				DateTime startTimeDT = new DateTime(1970, 1, 1).AddSeconds(order.StartTime);
@@ -453,7 +452,6 @@ namespace vendorOrdersUI
 			XmlNodeList list = xd.ChildNodes[1].ChildNodes;
 			foreach(XmlNode node in list)
 			{		
-				XmlNode qnode = ((XmlNode)node).FirstChild;
 			
 				Label title = new Label();						
 				title.BackColor = titleColor;
@@ -602,8 +600,6 @@ namespace vendorOrdersUI
 		{
 			int hours = 0;
 			int minutes = 0;
-			string hourString = "hour";
-			string minuteString = "minute";
 			string houseHours = "";
 			string houseMinutes = "";
 			while(inSeconds >= 3600)
