@@ -405,7 +405,7 @@ namespace vendorOrdersUI
 					click.Tag = url;
 				else
 					click.Tag = vc.URL;			
-				click.Font = new Font("Microsoft Sans Serif", (float)8, FontStyle.Underline);
+				click.Font = new Font("Microsoft Sans Serif", 8, FontStyle.Underline);
 				panel1.Controls.Add(click);	
 
 				Label title = new Label();						
@@ -416,7 +416,7 @@ namespace vendorOrdersUI
 				title.Width = panel1.Width-20;
 				top = top + height;	
 				title.Text = vc.Type.ToString();
-				title.Font = new Font("Microsoft Sans Serif", (float)10, FontStyle.Bold);									
+				title.Font = new Font("Microsoft Sans Serif", 10, FontStyle.Bold);									
 				panel1.Controls.Add(title);	
 									
 				RichTextBox description = new RichTextBox();	
@@ -461,7 +461,7 @@ namespace vendorOrdersUI
 				title.Width = panel1.Width-20;
 				top = top + height;	
 				title.Text = "Question...";
-				title.Font = new Font("Microsoft Sans Serif", (float)10, FontStyle.Bold);									
+				title.Font = new Font("Microsoft Sans Serif", 10, FontStyle.Bold);									
 				panel1.Controls.Add(title);	
 				
 				RichTextBox description = new RichTextBox();	
@@ -504,7 +504,7 @@ namespace vendorOrdersUI
 				title.Width = panel1.Width-20;
 				top = top + height;	
 				title.Text = "Question...";
-				title.Font = new Font("Microsoft Sans Serif", (float)10, FontStyle.Bold);									
+				title.Font = new Font("Microsoft Sans Serif", 10, FontStyle.Bold);									
 				panel1.Controls.Add(title);	
 				
 				RichTextBox description = new RichTextBox();	
