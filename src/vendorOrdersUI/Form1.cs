@@ -147,7 +147,7 @@ namespace vendorOrdersUI
 			this.explanationLabel.Size = new System.Drawing.Size(712, 24);
 			this.explanationLabel.TabIndex = 5;
 			this.explanationLabel.Text = "This pane contains a list of recommended changes to the vendor orders.";
-			this.explanationLabel.Click += new System.EventHandler(this.label6_Click);
+			this.explanationLabel.Click += new System.EventHandler(this.explanationLabel_Click);
 			// 
 			// splitter1
 			// 
@@ -633,7 +633,7 @@ namespace vendorOrdersUI
 
 		
 
-		private void label6_Click(object sender, System.EventArgs e)
+		private void explanationLabel_Click(object sender, System.EventArgs e)
 		{
 		
 		}
