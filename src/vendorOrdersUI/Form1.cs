@@ -600,8 +600,8 @@ namespace vendorOrdersUI
 		{
 			int hours = 0;
 			int minutes = 0;
-			string houseHours = "";
-			string houseMinutes = "";
+			string hoursText = "";
+			string minutesText = "";
 			while(inSeconds >= 3600)
 			{
 				hours++;
@@ -613,22 +613,22 @@ namespace vendorOrdersUI
 				inSeconds -= 60;
 			}
 			if(hours == 1) 
-				houseHours = "one hour";
+				hoursText = "one hour";
 			else if(hours > 1) 
-				houseHours = hours + " hours";
+				hoursText = hours + " hours";
 			if(minutes == 1) 
-				houseMinutes = "one minute";
+				minutesText = "one minute";
 			else if(minutes > 1) 
-				houseMinutes = minutes + " minutes";
-			string housing = "";
-			if(houseMinutes != "" && houseHours != "")
-				housing = houseHours + " and " + houseMinutes;
-			else if(houseMinutes != "")
-				housing = houseMinutes;
+				minutesText = minutes + " minutes";
+			string durationText = "";
+			if(minutesText != "" && hoursText != "")
+				durationText = hoursText + " and " + minutesText;
+			else if(minutesText != "")
+				durationText = minutesText;
 			else
-				housing = houseHours;
+				durationText = hoursText;
 
-			return housing;
+			return durationText;
 		}
 
 		
